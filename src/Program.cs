@@ -58,10 +58,7 @@ namespace client_server_network
                 int port = int.Parse(Console.ReadLine());
 
                 DisplayServerMessage("Listening");
-                // Listen returns as soon as the listener starts; no client has connected yet, so
-                // the next line prints before any connection exists.
                 bool connected = server.Listen(port, ip);
-                DisplayServerMessage("Connected to Client");
                 if (connected)
                 {
                     while (true)
@@ -69,6 +66,7 @@ namespace client_server_network
                     //Continues to wait for and respond to messages
 
                         string stream = server.GetStream();
+                        DisplayServerMessage("Connected to Client");
                         DisplayClientMessage(stream);
                         Console.Write("SERVER: ");
                         String msg = Console.ReadLine();
