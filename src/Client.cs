@@ -39,12 +39,13 @@ namespace client_server_network
             //Convert message to bytes and write to buffer
             int byteCount = Encoding.ASCII.GetByteCount(i_Message + 1);
             byte[] data = new byte[byteCount];
-            // Sends the raw ASCII bytes with no newline or terminator, so the server sees only
-            // what one Read picks up.
-            data = Encoding.ASCII.GetBytes(i_Message);
+            // Sends the UTF-8 bytes with no newline, so the server sees only what one Read picks
+            // up; shutting down the send side ends that Read even for an empty message.
+            data = Encoding.UTF8.GetBytes(i_Message);
 
             NetworkStream stream = client.GetStream();
             stream.Write(data, 0, data.Length);
+            client.Client.Shutdown(SocketShutdown.Send);
 
             //Get response from server
             StreamReader reader = new StreamReader(stream);

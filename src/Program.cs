@@ -66,6 +66,11 @@ namespace client_server_network
                     //Continues to wait for and respond to messages
 
                         string stream = server.GetStream();
+                        // null: the client's connection failed before its message was read.
+                        if (stream == null)
+                        {
+                            continue;
+                        }
                         DisplayServerMessage("Connected to Client");
                         DisplayClientMessage(stream);
                         Console.Write("SERVER: ");

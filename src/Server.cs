@@ -47,8 +47,9 @@ namespace client_server_network
 
         public String GetStream()
         {
-            // Accepts a new connection on every call and replaces the one kept in client, which
-            // Respond and CloseServer then use.
+            // Closes the connection of the last exchange, then accepts a new one and keeps it in
+            // client, which Respond and CloseServer then use.
+            client?.Close();
             client = listener.AcceptTcpClient();
 
             String message = null;

@@ -16,13 +16,14 @@ namespace client_server_network.Tests
             Assert.True(server.Listen(28401, "127.0.0.1"));
             Client client = new Client();
 
-            foreach (string round in new[] { "first", "second" })
+            // An empty message is a plain Enter at the CLIENT prompt.
+            foreach (string message in new[] { "hello first", "hello second", "" })
             {
                 Assert.True(client.Connect(28401, "127.0.0.1"));
-                Task<string> reply = Task.Run(() => client.SendMessage("hello " + round));
-                Assert.Equal("hello " + round, server.GetStream());
-                server.Respond("reply " + round);
-                Assert.Equal("reply " + round, await reply.WaitAsync(TimeSpan.FromSeconds(5)));
+                Task<string> reply = Task.Run(() => client.SendMessage(message));
+                Assert.Equal(message, await Task.Run(server.GetStream).WaitAsync(TimeSpan.FromSeconds(5)));
+                server.Respond("reply to " + message);
+                Assert.Equal("reply to " + message, await reply.WaitAsync(TimeSpan.FromSeconds(5)));
                 client.CloseClient();
             }
         }
