@@ -37,11 +37,9 @@ namespace client_server_network
         public String SendMessage(String i_Message)
         {
             //Convert message to bytes and write to buffer
-            int byteCount = Encoding.ASCII.GetByteCount(i_Message + 1);
-            byte[] data = new byte[byteCount];
             // Sends the UTF-8 bytes with no newline, so the server sees only what one Read picks
             // up; shutting down the send side ends that Read even for an empty message.
-            data = Encoding.UTF8.GetBytes(i_Message);
+            byte[] data = Encoding.UTF8.GetBytes(i_Message);
 
             NetworkStream stream = client.GetStream();
             stream.Write(data, 0, data.Length);

@@ -57,7 +57,6 @@ namespace client_server_network
             while (true)
             {
                 NetworkStream networkStream = client.GetStream();
-                StreamReader reader = new StreamReader(client.GetStream());
 
                 try
                 {
