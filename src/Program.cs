@@ -65,14 +65,14 @@ namespace client_server_network
                     {
                     //Continues to wait for and respond to messages
 
-                        string stream = server.GetStream();
+                        string clientMessage = server.GetStream();
                         // null: the client's connection failed before its message was read.
-                        if (stream == null)
+                        if (clientMessage == null)
                         {
                             continue;
                         }
                         DisplayServerMessage("Connected to Client");
-                        DisplayClientMessage(stream);
+                        DisplayClientMessage(clientMessage);
                         Console.Write("SERVER: ");
                         String msg = Console.ReadLine();
                         // The reply goes back over the connection accepted inside GetStream, so it

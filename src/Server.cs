@@ -66,9 +66,9 @@ namespace client_server_network
                     // is cut at what arrived.
                     networkStream.Read(bytes, 0, bytes.Length);
                     int count = 0;
-                    foreach (byte index in bytes)
+                    foreach (byte value in bytes)
                     {
-                        if(index != 0)
+                        if(value != 0)
                         {
                             count++;
                         }
